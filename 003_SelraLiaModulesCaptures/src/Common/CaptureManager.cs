@@ -1,0 +1,83 @@
+using SelraLia.Core;
+using SelraLia.Core.Common;
+using SelraLia.Core.Model;
+using SelraLia.Core.Messages;
+using SelraLia.Modules.Captures.View;
+using SelraLia.Modules.Captures.ViewModel;
+using System;
+using System.Collections.Generic;
+using System.Windows.Interop;
+using System.Windows.Media.Imaging;
+
+namespace SelraLia.Modules.Captures.Common {
+    /// <summary>
+    /// Opens one frozen overlay per monitor and closes them all when any of them sends
+    /// RegionCapturedMessage.
+    /// </summary>
+    public class CaptureManager {
+        private readonly IMessageBus _messageBus;
+        private readonly IFactory _factory;
+
+        List<ScreenView> _views = new List<ScreenView>();
+
+        public CaptureManager(IMessageBus messageBus, IFactory factory) {
+            _messageBus = messageBus ?? throw new ArgumentNullException(nameof(messageBus));
+            _factory = factory ?? throw new ArgumentNullException(nameof(factory));
+
+            // One message from OK, Edit, Cancel or Escape on any monitor closes every overlay in
+            // the list.
+            messageBus.Subscribe<RegionCapturedMessage>((msg)=> {
+                _views.ForEach((v) => {
+                    v.Close();
+                });
+            });
+        }
+
+        /// <summary>
+        /// Each window covers its monitor's full bounds. Its screen is copied before it is shown,
+        /// so the window never appears in its own background image.
+        /// </summary>
+        public void CaptureScreen() {
+            foreach (var Screen in System.Windows.Forms.Screen.AllScreens) {
+                var screenView = _factory.Create<ScreenView>();
+                screenView.Left = Screen.Bounds.X;
+                screenView.Top = Screen.Bounds.Top;
+                screenView.Width = Screen.Bounds.Width;
+                screenView.Height = Screen.Bounds.Height;
+                screenView.Layout.Background = new System.Windows.Media.ImageBrush(captureScreenRegion(Screen.Bounds));
+                screenView.DataContext = _factory.Create<ScreenViewModel>();
+
+                _views.Add(screenView);
+
+                screenView.Show();
+            }
+        }
+
+        /// <summary>
+        /// Copies the given rectangle, in virtual-screen pixels, into a bitmap of the same size. X
+        /// or Y can be negative for monitors left of or above the primary.
+        /// </summary>
+        private static BitmapSource captureScreenRegion(
+        System.Drawing.Rectangle rect) {
+
+            using (var bmp = new System.Drawing.Bitmap(
+                      rect.Width, rect.Height,
+                      System.Drawing.Imaging.PixelFormat.Format32bppArgb))
+            {
+                using (System.Drawing.Graphics gfx =
+                            System.Drawing.Graphics.FromImage(bmp))
+                {
+                    gfx.CopyFromScreen(rect.X, rect.Y,
+                                       0, 0,
+                                       bmp.Size);
+
+                    return (Imaging.CreateBitmapSourceFromHBitmap(
+                        bmp.GetHbitmap(),
+                        IntPtr.Zero,
+                        System.Windows.Int32Rect.Empty,
+                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                }
+            }
+        }
+    }
+}
