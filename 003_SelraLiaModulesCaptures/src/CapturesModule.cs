@@ -13,7 +13,7 @@ namespace SelraLia.Modules.Captures {
     public class CapturesModule : IModule {
         IWindsorContainer _container;
 
-        public string Name => "Commands Module";
+        public string Name => "Captures Module";
 
         public bool HasResources => true;
 

@@ -66,7 +66,7 @@ namespace SelraLia.Modules.Commands.Common
 
                 return Result.CreateSuccess();
             }
-            catch (FileFormatException)
+            catch (JsonException)
             {
                 return Result.CreateFailed("No se han podido cargar los datos del fichero. Revise el contenido y asegúrese que tiene un formato JSON correcto");
             }

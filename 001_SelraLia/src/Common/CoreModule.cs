@@ -111,9 +111,6 @@ namespace SelraLia.Common
 									.ImplementedBy<SHA512Command>()
 									.Named("SHA512Command"));
 
-			// Configuración del Logger
-			configureLogger(container.Resolve<ILogger>(), container.Resolve<IAdvancedConfiguration>());
-
 			// Configura los mensajes de control de la configuración.
 			IMessageBus bus = container.Resolve<IMessageBus>();
 			// The settings are resolved once, here. The four handlers below all read into and
@@ -122,7 +119,12 @@ namespace SelraLia.Common
 			// Settings are read when the app starts and each time it is shown. They are written
 			// when it is hidden and when it ends. Changes made while the window is visible stay in
 			// memory until it is hidden or closed.
-			bus.Subscribe<AppInitializedMessage>(_ => settings.ReadSettings());
+			// Configuración del Logger, con los valores leídos del fichero.
+			bus.Subscribe<AppInitializedMessage>(_ =>
+			{
+				settings.ReadSettings();
+				configureLogger(container.Resolve<ILogger>(), container.Resolve<IAdvancedConfiguration>());
+			});
 			bus.Subscribe<AppShowMessage>(_ => settings.ReadSettings());
             bus.Subscribe<AppHiddenMessage>(_ => settings.WriteSettings());
 			bus.Subscribe<AppTerminatedMessage>(_ => settings.WriteSettings());

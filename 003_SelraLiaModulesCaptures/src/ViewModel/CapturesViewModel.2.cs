@@ -1,6 +1,7 @@
 using SelraLia.Core;
 using SelraLia.Core.Commands;
 using SelraLia.Core.Common;
+using SelraLia.Core.Common.Settings;
 using SelraLia.Core.Model;
 using SelraLia.Core.Messages;
 using System;
@@ -18,7 +19,7 @@ namespace SelraLia.Modules.Captures.ViewModel
     /// Captures settings tab. It registers the configured capture hotkey and takes a screenshot
     /// when that hotkey is pressed.
     /// </summary>
-    public class CapturesViewModel : ITabModule, INotifyPropertyChanged
+    public partial class CapturesViewModel : ITabModule, INotifyPropertyChanged
     {
         readonly ICapturesConfiguration _capturesConfiguration;
         readonly HotKeysManager _hotkeysManager;
@@ -26,6 +27,7 @@ namespace SelraLia.Modules.Captures.ViewModel
 
         public CapturesViewModel(IMessageBus messages, ICapturesConfiguration capturesConfiguration,
             HotKeysManager hotKeysManager, CaptureManager captureManager)
+            : this((IConfigurationSection)capturesConfiguration, messages)
         {
             if (messages == null) throw new ArgumentNullException("messages");
 

@@ -8,7 +8,7 @@ namespace SelraLia.Modules.Captures.ViewModel {
     /// <summary>
     /// Settings tab for captures. It shares its configuration section with the settings view model.
     /// </summary>
-    public class CapturesViewModel : TabModuleViewModel, IDisposable {
+    public partial class CapturesViewModel : TabModuleViewModel, IDisposable {
         private readonly IMessageBus _messageBus;
         private readonly ICapturesConfiguration _configuration;
         public CapturesViewModel(IConfigurationSection configurationSection, IMessageBus messageBus) {

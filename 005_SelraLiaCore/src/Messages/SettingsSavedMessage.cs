@@ -1,0 +1,9 @@
+namespace SelraLia.Core.Messages
+{
+    /// <summary>
+    /// Mensaje enviado después de guardar la configuración.
+    /// </summary>
+    public class SettingsSavedMessage : Message
+    {
+    }
+}
