@@ -45,7 +45,13 @@ namespace SelraLia
 				Visible = true
 			};
 			_notifyIcon.ContextMenuStrip.Items.Add("Salir", null, (s, a) => exit());
-			_notifyIcon.Click += (s, a) => showMainWindow();
+			_notifyIcon.MouseClick += (s, a) =>
+			{
+				if (a.Button == Forms.MouseButtons.Left)
+				{
+					showMainWindow();
+				}
+			};
 
 			_mainWindow.Show();
 		}
@@ -64,13 +70,21 @@ namespace SelraLia
 		}
 
 		/// <summary>
-		/// Termina la aplicación: guarda la configuración y quita el icono de la bandeja.
+		/// "Salir": quita el icono de la bandeja y cierra la aplicación.
 		/// </summary>
 		private void exit()
 		{
-			_bootstrap.Terminate();
 			_notifyIcon.Dispose();
 			Shutdown();
+		}
+
+		/// <summary>
+		/// Al terminar, después de cerrar las ventanas, guarda la configuración y descarga los módulos.
+		/// </summary>
+		protected override void OnExit(ExitEventArgs e)
+		{
+			_bootstrap.Terminate();
+			base.OnExit(e);
 		}
 
 		#endregion
