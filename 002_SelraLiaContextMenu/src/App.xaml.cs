@@ -58,9 +58,9 @@ namespace SelraLia.ContextMenu
             // The launcher is expected in the same folder as this helper.
             var appFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var appPath = Path.Combine(appFolder, "SelraLia.exe");
-            // Explorer replaces %1 with the clicked item's path; the quotes keep a path with
-            // spaces as one argument.
-            var cmd = appPath + " --create-command \"%1\"";
+            // Explorer replaces %1 with the clicked item's path; the quotes keep the program path
+            // and a path with spaces as one argument each.
+            var cmd = "\"" + appPath + "\" --create-command \"%1\"";
             RegistryKey menu = null, menuCommand = null;
             // Writing under ClassesRoot can throw, for example without enough rights; the finally
             // still closes any key opened so far.
@@ -109,7 +109,7 @@ namespace SelraLia.ContextMenu
         {
             var appFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var appPath = Path.Combine(appFolder, "SelraLia.exe");
-            var cmd = appPath + " --create-alias \"%1\"";
+            var cmd = "\"" + appPath + "\" --create-alias \"%1\"";
             RegistryKey menu = null, menuCommand = null;
             try
             {
@@ -159,7 +159,7 @@ namespace SelraLia.ContextMenu
             var appFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var appPath = Path.Combine(appFolder, "SelraLia.exe");
             // Folders get the same --create-alias switch as files.
-            var cmd = appPath + " --create-alias \"%1\"";
+            var cmd = "\"" + appPath + "\" --create-alias \"%1\"";
             RegistryKey menu = null, menuCommand = null;
             try
             {
