@@ -58,12 +58,14 @@ namespace SelraLia.Tests
 
             var missing = searches.Import(Path.Combine(_folder, "no.rsls"));
             var malformed = _container.Resolve<ICommandsConfiguration>().Import(file("mal.rslc", "[{ \"Name\": "));
+            var malformedSearches = searches.Import(file("mal.rsls", "[{ \"Url\": "));
             var notAnArray = _container.Resolve<IAliasConfiguration>().Import(file("obj.rsla", "{ \"Name\": \"x\" }"));
 
             Assert.False(missing.IsSuccess);
             Assert.Equal("No se ha encontrado el fichero especificado", missing.Message);
             Assert.False(malformed.IsSuccess);
             Assert.Contains("formato JSON", malformed.Message);
+            Assert.Contains("formato JSON", malformedSearches.Message);
             Assert.False(notAnArray.IsSuccess);
             Assert.Empty(searches.Items);
         }

@@ -6,6 +6,7 @@ using SelraLia.Modules.Captures.View;
 using SelraLia.Modules.Captures.ViewModel;
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 
@@ -20,16 +21,23 @@ namespace SelraLia.Modules.Captures.Common {
 
         List<ScreenView> _views = new List<ScreenView>();
 
+        /// <summary>
+        /// Frees a GDI handle such as the one that Bitmap.GetHbitmap returns.
+        /// </summary>
+        [DllImport("gdi32.dll")]
+        internal static extern bool DeleteObject(IntPtr hObject);
+
         public CaptureManager(IMessageBus messageBus, IFactory factory) {
             _messageBus = messageBus ?? throw new ArgumentNullException(nameof(messageBus));
             _factory = factory ?? throw new ArgumentNullException(nameof(factory));
 
             // One message from OK, Edit, Cancel or Escape on any monitor closes every overlay in
-            // the list.
+            // the list and empties it.
             messageBus.Subscribe<RegionCapturedMessage>((msg)=> {
                 _views.ForEach((v) => {
                     v.Close();
                 });
+                _views.Clear();
             });
         }
 
@@ -71,11 +79,17 @@ namespace SelraLia.Modules.Captures.Common {
                                        0, 0,
                                        bmp.Size);
 
-                    return (Imaging.CreateBitmapSourceFromHBitmap(
-                        bmp.GetHbitmap(),
-                        IntPtr.Zero,
-                        System.Windows.Int32Rect.Empty,
-                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    var hBitmap = bmp.GetHbitmap();
+                    try {
+                        return (Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
+                            IntPtr.Zero,
+                            System.Windows.Int32Rect.Empty,
+                            System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    }
+                    finally {
+                        DeleteObject(hBitmap);
+                    }
                 }
             }
         }

@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using SelraLia.Core.Messages;
+using SelraLia.Modules.Captures.Common;
 using SelraLia.Modules.Captures.ViewModel;
 
 namespace SelraLia.Modules.Captures.View {
@@ -48,6 +49,11 @@ namespace SelraLia.Modules.Captures.View {
                 ToolBar.Visibility = Visibility.Hidden;
                 _isToolBarOpened = false;
                 _isCapturing = false;
+            }
+            else {
+                // A new selection starts empty, so a release with no drag captures nothing.
+                rctCaptureRegion.Rect = new Rect(0, 0, 0, 0);
+                refreshSelection();
             }
         }
 
@@ -96,9 +102,9 @@ namespace SelraLia.Modules.Captures.View {
             // overlay opened, not the live screen.
             var backgroundImageBrush = (ImageBrush)Layout.Background;
             BitmapSource bitmapSource = (BitmapSource)backgroundImageBrush.ImageSource;
-            var source = bitmapFromSource(bitmapSource);
-
-            ViewModel.Capture = captureRegion(source, rctSelection);
+            using (var source = bitmapFromSource(bitmapSource)) {
+                ViewModel.Capture = captureRegion(source, rctSelection);
+            }
 
             // A click with no drag gives zero width or height, no capture, and no toolbar.
             if (ViewModel.Capture == null) {
@@ -113,11 +119,11 @@ namespace SelraLia.Modules.Captures.View {
         }
 
         /// <summary>
-        /// The shadow spans the primary screen's working area.
+        /// The shadow spans the whole overlay, which covers its own monitor.
         /// </summary>
         private void createGeometry() {
-            var w = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
-            var h = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
+            var w = ActualWidth;
+            var h = ActualHeight;
 
             rctShadow.Rect = new Rect(0, 0, w, h);
             rctCaptureRegion.Rect = new Rect(0, 0, 0, 0);
@@ -174,11 +180,17 @@ namespace SelraLia.Modules.Captures.View {
 
                     gfx.DrawImage(image, cropArea);
 
-                    return (Imaging.CreateBitmapSourceFromHBitmap(
-                        bmp.GetHbitmap(),
-                        IntPtr.Zero,
-                        Int32Rect.Empty,
-                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    var hBitmap = bmp.GetHbitmap();
+                    try {
+                        return (Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
+                            IntPtr.Zero,
+                            Int32Rect.Empty,
+                            System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    }
+                    finally {
+                        CaptureManager.DeleteObject(hBitmap);
+                    }
                 }
             }
         }

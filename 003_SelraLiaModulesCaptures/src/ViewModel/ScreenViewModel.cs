@@ -65,9 +65,10 @@ namespace SelraLia.Modules.Captures.ViewModel {
             Clipboard.SetImage(Capture);
             _messageBus.Send<RegionCapturedMessage>();
             if (IsEditApplicationDefined && File.Exists(_capturesConfiguration.EditApplicationPath)) {
-                Process p = new Process();
-                p.StartInfo.FileName = _capturesConfiguration.EditApplicationPath;
-                p.Start();
+                using (Process p = new Process()) {
+                    p.StartInfo.FileName = _capturesConfiguration.EditApplicationPath;
+                    p.Start();
+                }
             }
         }
 
