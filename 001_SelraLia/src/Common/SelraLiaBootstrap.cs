@@ -7,8 +7,8 @@ namespace SelraLia.Common
 using Core.Common.Settings;
 
 	/// <summary>
-	/// Clase <see cref="Bootsrap"/> específica de la aplicación.
-	/// En la superclase <see cref="Bootsrap"/> se encuentra todo el código del bootstraping independiente
+	/// Clase <see cref="Bootstrap"/> específica de la aplicación.
+	/// En la superclase <see cref="Bootstrap"/> se encuentra todo el código del bootstraping independiente
 	/// de la aplicación. Todo el código específico del bootstraping de la aplicación está, sin embargo, en esta clase.
 	/// </summary>
 	public class SelraLiaBootstrap : Bootstrap

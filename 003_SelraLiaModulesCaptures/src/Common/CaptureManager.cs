@@ -46,13 +46,13 @@ namespace SelraLia.Modules.Captures.Common {
         /// so the window never appears in its own background image.
         /// </summary>
         public void CaptureScreen() {
-            foreach (var Screen in System.Windows.Forms.Screen.AllScreens) {
+            foreach (var screen in System.Windows.Forms.Screen.AllScreens) {
                 var screenView = _factory.Create<ScreenView>();
-                screenView.Left = Screen.Bounds.X;
-                screenView.Top = Screen.Bounds.Top;
-                screenView.Width = Screen.Bounds.Width;
-                screenView.Height = Screen.Bounds.Height;
-                screenView.Layout.Background = new System.Windows.Media.ImageBrush(captureScreenRegion(Screen.Bounds));
+                screenView.Left = screen.Bounds.X;
+                screenView.Top = screen.Bounds.Top;
+                screenView.Width = screen.Bounds.Width;
+                screenView.Height = screen.Bounds.Height;
+                screenView.Layout.Background = new System.Windows.Media.ImageBrush(captureScreenRegion(screen.Bounds));
                 screenView.DataContext = _factory.Create<ScreenViewModel>();
 
                 _views.Add(screenView);

@@ -93,17 +93,17 @@ namespace SelraLia.Modules.Captures.View {
             }
 
             // Truncated to whole pixels for cropping the frozen bitmap.
-            Rectangle rctSelection = new Rectangle((int)rctCaptureRegion.Rect.X,
-                                                    (int)rctCaptureRegion.Rect.Y,
-                                                    (int)rctCaptureRegion.Rect.Width,
-                                                    (int)rctCaptureRegion.Rect.Height);
+            Rectangle selection = new Rectangle((int)rctCaptureRegion.Rect.X,
+                                                (int)rctCaptureRegion.Rect.Y,
+                                                (int)rctCaptureRegion.Rect.Width,
+                                                (int)rctCaptureRegion.Rect.Height);
 
             // The crop source is the frozen screen image set as the canvas background when the
             // overlay opened, not the live screen.
             var backgroundImageBrush = (ImageBrush)Layout.Background;
             BitmapSource bitmapSource = (BitmapSource)backgroundImageBrush.ImageSource;
             using (var source = bitmapFromSource(bitmapSource)) {
-                ViewModel.Capture = captureRegion(source, rctSelection);
+                ViewModel.Capture = captureRegion(source, selection);
             }
 
             // A click with no drag gives zero width or height, no capture, and no toolbar.

@@ -43,7 +43,7 @@ namespace SelraLia.Common.Log
         #region Methods
 
         /// <summary>
-        /// Escribe información de tipo <see cref="EventLogEventType"/>.
+        /// Escribe información de tipo <see cref="LogEventType"/>.
         /// </summary>
         /// <param name="message">Información a escribir.</param>
 		public void WriteInfo(string message)
@@ -52,7 +52,7 @@ namespace SelraLia.Common.Log
         }
 
         /// <summary>
-        /// Escribe información de depuración de tipo <see cref="EventLogEventType"/>.
+        /// Escribe información de depuración de tipo <see cref="LogEventType"/>.
         /// </summary>
         /// <param name="message">Información de depuración a escribir.</param>
 		public void WriteDebug(string message)
@@ -61,7 +61,7 @@ namespace SelraLia.Common.Log
         }
 
         /// <summary>
-        /// Escribe información de error de tipo <see cref="EventLogEventType"/>.
+        /// Escribe información de error de tipo <see cref="LogEventType"/>.
         /// </summary>
         /// <param name="message">Información de error a escribir.</param>
 		public void WriteError(string message)

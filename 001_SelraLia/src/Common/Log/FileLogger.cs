@@ -67,7 +67,7 @@ namespace SelraLia.Common.Log
         #region Methods
 
         /// <summary>
-        /// Escribe información de tipo <see cref="EventLogLevel.Info"/> en el fichero asociado a la instancia.
+        /// Escribe información de tipo <see cref="LogEventType.Information"/> en el fichero asociado a la instancia.
         /// </summary>
         /// <param name="message">Información a escribir.</param>
 		public void WriteInfo(string message)
@@ -85,7 +85,7 @@ namespace SelraLia.Common.Log
         }
 
         /// <summary>
-        /// Escribe información de tipo <see cref="EventLogLevel.Error"/> en el fichero asociado a la instancia.
+        /// Escribe información de tipo <see cref="LogEventType.Error"/> en el fichero asociado a la instancia.
         /// </summary>
         /// <param name="message">Información de error a escribir.</param>
 		public void WriteError(string message)
